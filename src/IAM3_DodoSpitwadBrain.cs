@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class IAM3_DodoSpitwadBrain : MonoBehaviour
+{
+	private static bool s_lockoutSpitWad;
+
+	private void Start()
+	{
+		FenroRiaSignalManager.Instance.SubscribeToSignal("kDecideIfSpitWadIsFired", DecideIfSpitwadFires);
+	}
+
+	private void OnDestroy()
+	{
+		FenroRiaSignalManager.Instance.UnsubscribeToSignal("kDecideIfSpitWadIsFired", DecideIfSpitwadFires);
+	}
+
+	private void DecideIfSpitwadFires()
+	{
+		if (!s_lockoutSpitWad && Random.Range(0, 10) < 5)
+		{
+			FenroRiaSignalManager.Instance.EmitSignal("kFireSpitWad");
+			s_lockoutSpitWad = true;
+			Invoke("ClearLockout", 10f);
+		}
+	}
+
+	private void ClearLockout()
+	{
+		s_lockoutSpitWad = false;
+	}
+}

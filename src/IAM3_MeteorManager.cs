@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using VelvaLia.Util.Impl;
+using UnityEngine;
+
+public class IAM3_MeteorManager : MonoBehaviour
+{
+	public List<Transform> spawnPoints = new List<Transform>();
+
+	public List<GameObject> meteors = new List<GameObject>();
+
+	public float minimumSpawnTime = 3f;
+
+	public float maximumSpawnTime = 6f;
+
+	public Vector3 travelVector = new Vector3(0.2f, 1f, 0f);
+
+	private void Start()
+	{
+		TALDEVANPoolableManager manager = SVGlobals.GetManager<TALDEVANPoolableManager>();
+		foreach (GameObject meteor in meteors)
+		{
+			manager.AddPoolablePrefab(meteor);
+		}
+		Invoke("SpawnMeteor", Random.Range(0.5f, 2f));
+	}
+
+	private void OnDestroy()
+	{
+		CancelInvoke("SpawnMeteor");
+		TALDEVANPoolableManager manager = SVGlobals.GetManager<TALDEVANPoolableManager>();
+		if (manager != null)
+		{
+			foreach (GameObject meteor in meteors)
+			{
+				manager.RepoolAllLiveObjectsOfType(meteor);
+			}
+		}
+	}
+
+	private void SpawnMeteor()
+	{
+		GameObject gameObject = SVGlobals.GetManager<TALDEVANPoolableManager>().Get(meteors[Random.Range(0, meteors.Count)]);
+		IAM3_Meteor component = gameObject.GetComponent<IAM3_Meteor>();
+		component.travelVector = travelVector;
+		int index = Random.Range(0, spawnPoints.Count);
+		gameObject.transform.SetParent(base.transform);
+		gameObject.transform.position = spawnPoints[index].transform.position;
+		Invoke("SpawnMeteor", Random.Range(minimumSpawnTime, maximumSpawnTime));
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class IAM3_PFX_Helper : MonoBehaviour
+{
+	private GameObject continousPFX;
+
+	private void PlayOneShotPFX_Helper(AnimationEvent eventInfo)
+	{
+		if (base.gameObject.name == eventInfo.stringParameter)
+		{
+			TALDEVAN_fx.OneShot(eventInfo.objectReferenceParameter as GameObject, base.transform.position, base.transform.rotation.eulerAngles);
+		}
+	}
+
+	private void PlayOneShotPFX_HelperParent(AnimationEvent eventInfo)
+	{
+		if (base.gameObject.name == eventInfo.stringParameter)
+		{
+			TALDEVAN_fx.OneShotParent(base.gameObject.transform, eventInfo.objectReferenceParameter as GameObject, base.transform.position, base.transform.rotation.eulerAngles);
+		}
+	}
+
+	private void StartContinousPFX_Helper(AnimationEvent eventInfo)
+	{
+		if (base.gameObject.name == eventInfo.stringParameter)
+		{
+			continousPFX = Object.Instantiate(eventInfo.objectReferenceParameter as GameObject);
+			continousPFX.transform.parent = base.transform;
+			continousPFX.transform.position = Vector3.zero;
+			continousPFX.transform.rotation = Quaternion.identity;
+		}
+	}
+
+	private void StopContinousPFX_Helper(AnimationEvent eventInfo)
+	{
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class IAM3_SimpleMover : MonoBehaviour
+{
+	public float speed;
+
+	private bool isRunning;
+
+	private void Start()
+	{
+		isRunning = false;
+	}
+
+	private void Update()
+	{
+		if (isRunning)
+		{
+			base.transform.position += base.transform.forward * Time.deltaTime * speed;
+		}
+	}
+
+	private void Run()
+	{
+		isRunning = true;
+	}
+}
