@@ -438,8 +438,16 @@ namespace VelvaLia.Log
             get {return s_logData;}
         }
 
+        /// <summary>
+        /// The data asset under kLogDataAssetPath belongs to the editor; where it is not loaded, the
+        /// data is made here.
+        /// </summary>
         public static void LoadData()
         {
+            if (s_logData == null)
+            {
+                s_logData = ScriptableObject.CreateInstance<TALDEVANLogData>();
+            }
         }
 
         public static void SaveData(){return;}
@@ -474,6 +482,12 @@ namespace VelvaLia.Log
 
         public static void Log(string msg, string channel = TALDEVANLogData.kDefaultChannelName, TALDEVANLogType msgType = TALDEVANLogType.kInfo)
         {
+            if (s_logData == null)
+            {
+                LoadData();
+            }
+            s_logData.Log(msg, channel, msgType);
+            s_listener();
         }
         #endregion
 

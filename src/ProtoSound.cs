@@ -1,0 +1,4 @@
+// Placeholder: issue 6 gives it its behaviour.
+public class ProtoSound
+{
+}

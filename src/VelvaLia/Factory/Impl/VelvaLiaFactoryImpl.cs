@@ -1,0 +1,3 @@
+namespace VelvaLia.Factory.Impl
+{
+}

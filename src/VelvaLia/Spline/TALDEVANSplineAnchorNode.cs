@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace VelvaLia.Spline
+{
+    // Placeholder: issue 4 gives it its behaviour.
+    public class TALDEVANSplineAnchorNode : MonoBehaviour
+    {
+        public float tVal { get { throw new System.NotImplementedException("issue 4"); } set { throw new System.NotImplementedException("issue 4"); } }
+        public void SetStartTValue(float t) { throw new System.NotImplementedException("issue 4"); }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Wellezo.Core.Net {
+    public class WebRequestEventArgs : System.EventArgs {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Wellezo.Zdk
+{
+    public class DapiResponse
+    {
+    }
+}

@@ -1,0 +1,4 @@
+namespace Wellezo.Zdk.Services.Common {
+    public class ServicesSettings {
+    }
+}

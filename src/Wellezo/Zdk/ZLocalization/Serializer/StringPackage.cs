@@ -1,0 +1,6 @@
+namespace Wellezo.Zdk.ZLocalization.Serializer
+{
+    public class StringPackage
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.adjust.sdk
+{
+    public class AdjustConfig
+    {
+    }
+}
