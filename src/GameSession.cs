@@ -1,8 +1,11 @@
 using CoreRack;
 
-// Placeholder: issue 5 gives it its behaviour.
+/// <summary>
+/// The board of the running game: the rack and its view set themselves here when they wake.
+/// </summary>
 public static class GameSession
 {
-    public static Rack Rack { get { throw new System.NotImplementedException("issue 5"); } }
-    public static RackView RackView { get { throw new System.NotImplementedException("issue 5"); } }
+    public static Rack Rack { get; set; }
+
+    public static RackView RackView { get; set; }
 }

@@ -3,7 +3,12 @@ using UnityEngine;
 // Placeholder: issue 6 gives it its behaviour.
 public class SVSoundManager : MonoBehaviour
 {
-    public static SVSoundManager instance { get { throw new System.NotImplementedException("issue 6"); } }
+    public static SVSoundManager instance { get; private set; }
+
+    private void Awake()
+    {
+        instance = this;
+    }
     public int PlaySoundEvent(string soundId, bool debug, IAM3_SoundScript script) { throw new System.NotImplementedException("issue 6"); }
     public bool IAM3_IsSoundIdAndSlotPlaying(string soundId, int slot) { throw new System.NotImplementedException("issue 6"); }
     public bool IAM3_IsSoundIdPlaying(string soundId) { throw new System.NotImplementedException("issue 6"); }

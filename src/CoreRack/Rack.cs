@@ -6,6 +6,11 @@ namespace CoreRack
     public class Rack : MonoBehaviour
     {
         public RackSelection Selection { get { throw new System.NotImplementedException("issue 5"); } }
+
+        private void Awake()
+        {
+            GameSession.Rack = this;
+        }
         public RackPiece GetPiece(Vector2 cell) { throw new System.NotImplementedException("issue 5"); }
     }
 }

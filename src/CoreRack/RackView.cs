@@ -8,5 +8,10 @@ namespace CoreRack
         public GameObject _root;
         public SplitterManager _splitterManager;
         public SelectionHighlight SelectionHighlight { get { throw new System.NotImplementedException("issue 5"); } }
+
+        private void Awake()
+        {
+            GameSession.RackView = this;
+        }
     }
 }
