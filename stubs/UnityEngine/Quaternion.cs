@@ -161,7 +161,8 @@ namespace UnityEngine
                 degrees += 360f;
             if (degrees >= 360f)
                 degrees -= 360f;
-            return degrees;
+            // Turns -0 into 0.
+            return degrees == 0f ? 0f : degrees;
         }
 
         static Quaternion Normalized(Quaternion q)
