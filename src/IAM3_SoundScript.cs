@@ -1144,5 +1144,15 @@ public class IAM3_SoundScript : MonoBehaviour
 	
 	public void PlayWithAudioSource(string soundId)
 	{
+		// The clip plays on an AudioSource added to this object, with this script's settings;
+		// Update removes the source once it has finished.
+		AudioClip clip = SVAssetManager.Load<AudioClip>(soundId, false);
+		if(clip != null)
+		{
+			AudioSource source = gameObject.AddComponent<AudioSource>();
+			source.clip = clip;
+			SVSoundManager.ApplySettings(source, this);
+			source.Play();
+		}
 	}
 }

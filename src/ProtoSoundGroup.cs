@@ -1,4 +1,6 @@
-// Placeholder: issue 6 gives it its behaviour.
+/// <summary>
+/// The group a sound event belongs to, so that effects can be stopped without the music.
+/// </summary>
 public enum ProtoSoundGroup
 {
     fx,

@@ -1,5 +1,15 @@
-// Placeholder: issue 5 gives it its behaviour.
+using UnityEngine;
+
+/// <summary>
+/// Loads the game's assets.
+/// </summary>
 public static class SVAssetManager
 {
-    public static T Load<T>(string path, bool unused) where T : UnityEngine.Object { throw new System.NotImplementedException("issue 5"); }
+    /// <summary>
+    /// The asset of that type under the path in Resources, or null when there is none.
+    /// </summary>
+    public static T Load<T>(string path, bool unused) where T : UnityEngine.Object
+    {
+        return Resources.Load<T>(path);
+    }
 }

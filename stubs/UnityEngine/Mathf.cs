@@ -29,5 +29,13 @@ namespace UnityEngine
         {
             return Clamp(value, 0f, 1f);
         }
+
+        // Moves current toward target by at most maxDelta.
+        public static float MoveTowards(float current, float target, float maxDelta)
+        {
+            if (Abs(target - current) <= maxDelta)
+                return target;
+            return current + Sign(target - current) * maxDelta;
+        }
     }
 }

@@ -114,6 +114,17 @@ namespace UnityEngine
             Engine.ActivityChanged(m_gameObject, was);
         }
 
+        // True when it is the parent itself or sits anywhere under it.
+        public bool IsChildOf(Transform parent)
+        {
+            for (Transform t = this; t != null; t = t.m_parent)
+            {
+                if (t == parent)
+                    return true;
+            }
+            return false;
+        }
+
         // Moves it among its siblings; the index counts from 0 and is clamped to the last place.
         public void SetSiblingIndex(int index)
         {
