@@ -33,5 +33,9 @@ public class IAM3_PFX_Helper : MonoBehaviour
 
 	private void StopContinousPFX_Helper(AnimationEvent eventInfo)
 	{
+		if (base.gameObject.name == eventInfo.stringParameter)
+		{
+			Object.Destroy(continousPFX);
+		}
 	}
 }

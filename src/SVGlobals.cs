@@ -1,5 +1,15 @@
-// Placeholder: issue 5 gives it its behaviour.
+using UnityEngine;
+
+/// <summary>
+/// Finds the game's managers.
+/// </summary>
 public static class SVGlobals
 {
-    public static T GetManager<T>() where T : UnityEngine.Object { throw new System.NotImplementedException("issue 5"); }
+    /// <summary>
+    /// The active manager of that type in the scene, or null when there is none.
+    /// </summary>
+    public static T GetManager<T>() where T : Object
+    {
+        return Object.FindObjectOfType<T>();
+    }
 }

@@ -1,8 +1,29 @@
 using UnityEngine;
 
-// Placeholder: issue 5 gives it its behaviour.
+/// <summary>
+/// Places an effect so that its particles reach a target.
+/// </summary>
 public class TALDEVAN_fxobj : MonoBehaviour
 {
-    public float GetLengthOfLongestParticle(GameObject obj) { throw new System.NotImplementedException("issue 5"); }
-    public void PlaceGameObject(Vector3 target, float distance) { throw new System.NotImplementedException("issue 5"); }
+    /// <summary>
+    /// The farthest a particle of the object or its children travels: start speed times lifetime.
+    /// </summary>
+    public float GetLengthOfLongestParticle(GameObject obj)
+    {
+        float longest = 0f;
+        foreach (ParticleSystem system in obj.GetComponentsInChildren<ParticleSystem>())
+        {
+            longest = System.Math.Max(longest, system.startSpeed * system.startLifetime);
+        }
+        return longest;
+    }
+
+    /// <summary>
+    /// Puts this object the distance back from the target along its forward, so particles it sends
+    /// forward that far reach the target.
+    /// </summary>
+    public void PlaceGameObject(Vector3 target, float distance)
+    {
+        transform.position = target - transform.forward * distance;
+    }
 }

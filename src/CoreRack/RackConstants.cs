@@ -1,8 +1,13 @@
 namespace CoreRack
 {
-    // Placeholder: issue 5 gives it its behaviour.
+    /// <summary>
+    /// Constants of the rack.
+    /// </summary>
     public static class RackConstants
     {
+        /// <summary>
+        /// The line a splitter splits along.
+        /// </summary>
         public enum VerticalDirection
         {
             Vertical,

@@ -2,15 +2,68 @@ using UnityEngine;
 
 namespace CoreRack
 {
-    // Placeholder: issue 5 gives it its behaviour.
+    /// <summary>
+    /// A piece on the rack: its cell, food and frost layers are its settings, the object that shows
+    /// it is its fruit, and its modifiers are components on its object.
+    /// </summary>
     public class RackPiece : MonoBehaviour
     {
-        public int FoodIndex { get { throw new System.NotImplementedException("issue 5"); } }
-        public int FrostCount { get { throw new System.NotImplementedException("issue 5"); } }
-        public Transform fruit { get { throw new System.NotImplementedException("issue 5"); } }
-        public void BreakFrostLayer() { throw new System.NotImplementedException("issue 5"); }
-        public T GetModifier<T>() where T : Component { throw new System.NotImplementedException("issue 5"); }
-        public SplitterModifier GetSplitter() { throw new System.NotImplementedException("issue 5"); }
-        public void RemoveModifier(Component modifier) { throw new System.NotImplementedException("issue 5"); }
+        [SerializeField]
+        private Vector2 m_cell;
+        [SerializeField]
+        private int m_foodIndex;
+        [SerializeField]
+        private int m_frostCount;
+        [SerializeField]
+        private Transform m_fruit;
+
+        public Vector2 Cell
+        {
+            get { return m_cell; }
+        }
+
+        public int FoodIndex
+        {
+            get { return m_foodIndex; }
+        }
+
+        public int FrostCount
+        {
+            get { return m_frostCount; }
+        }
+
+        public Transform fruit
+        {
+            get { return m_fruit; }
+        }
+
+        /// <summary>
+        /// Takes off one layer of frost; a piece without frost stays at zero.
+        /// </summary>
+        public void BreakFrostLayer()
+        {
+            if (m_frostCount > 0)
+            {
+                m_frostCount--;
+            }
+        }
+
+        public T GetModifier<T>() where T : Component
+        {
+            return GetComponent<T>();
+        }
+
+        public SplitterModifier GetSplitter()
+        {
+            return GetModifier<SplitterModifier>();
+        }
+
+        /// <summary>
+        /// Removes the modifier's component from the piece (it goes at the end of the frame).
+        /// </summary>
+        public void RemoveModifier(Component modifier)
+        {
+            Destroy(modifier);
+        }
     }
 }

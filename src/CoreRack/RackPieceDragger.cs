@@ -1,6 +1,8 @@
 namespace CoreRack
 {
-    // Placeholder: issue 5 gives it its behaviour.
+    /// <summary>
+    /// A piece that a drag pops: the piranha dragger shrinks its fruit as it passes.
+    /// </summary>
     public class RackPieceDragger : RackPiece
     {
     }

@@ -3,9 +3,18 @@ using UnityEngine;
 
 namespace CoreRack
 {
-    // Placeholder: issue 5 gives it its behaviour.
+    /// <summary>
+    /// The cells the player has selected on the rack, in order.
+    /// </summary>
+    [System.Serializable]
     public class RackSelection
     {
-        public List<Vector2> Points { get { throw new System.NotImplementedException("issue 5"); } }
+        [SerializeField]
+        private List<Vector2> m_points = new List<Vector2>();
+
+        public List<Vector2> Points
+        {
+            get { return m_points; }
+        }
     }
 }

@@ -2,12 +2,21 @@ using UnityEngine;
 
 namespace CoreRack
 {
-    // Placeholder: issue 5 gives it its behaviour.
+    /// <summary>
+    /// What shows the board: the root the vignettes parent to, the splitters' views and the
+    /// selection's highlights. It sets itself as the session's rack view when it wakes.
+    /// </summary>
     public class RackView : MonoBehaviour
     {
         public GameObject _root;
         public SplitterManager _splitterManager;
-        public SelectionHighlight SelectionHighlight { get { throw new System.NotImplementedException("issue 5"); } }
+        [SerializeField]
+        private SelectionHighlight m_selectionHighlight = new SelectionHighlight();
+
+        public SelectionHighlight SelectionHighlight
+        {
+            get { return m_selectionHighlight; }
+        }
 
         private void Awake()
         {

@@ -2,9 +2,17 @@ using UnityEngine;
 
 namespace CoreRack
 {
-    // Placeholder: issue 5 gives it its behaviour.
+    /// <summary>
+    /// The splitter on a piece; the line it splits along is its setting.
+    /// </summary>
     public class SplitterModifier : MonoBehaviour
     {
-        public RackConstants.VerticalDirection Direction { get { throw new System.NotImplementedException("issue 5"); } }
+        [SerializeField]
+        private RackConstants.VerticalDirection m_direction;
+
+        public RackConstants.VerticalDirection Direction
+        {
+            get { return m_direction; }
+        }
     }
 }
