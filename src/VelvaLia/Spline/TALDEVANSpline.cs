@@ -1235,10 +1235,8 @@ namespace VelvaLia.Spline
             if( m_ctrlPoints.Count == 0 )
                 return newPt;
 
-            // The search starts by comparing against the start cap's position, at index 0, yet the
-            // winner defaults to point 1. End caps are excluded from the loop.
             int closestCtrlPt = 1;
-            float minDist = Vector3.Distance(pos, m_ctrlPoints[0].transform.position);
+            float minDist = Vector3.Distance(pos, m_ctrlPoints[1].transform.position);
 
             for( int i = 2; i < m_ctrlPoints.Count - 1; ++i )
             {

@@ -2,10 +2,24 @@ using UnityEngine;
 
 namespace VelvaLia.Spline
 {
-    // Placeholder: issue 4 gives it its behaviour.
+    /// <summary>
+    /// A node that marks a place along a spline. It hangs under the spline's anchor node root.
+    /// </summary>
     public class TALDEVANSplineAnchorNode : MonoBehaviour
     {
-        public float tVal { get { throw new System.NotImplementedException("issue 4"); } set { throw new System.NotImplementedException("issue 4"); } }
-        public void SetStartTValue(float t) { throw new System.NotImplementedException("issue 4"); }
+        //! Place of the node along the spline, 0..1.
+        [SerializeField]
+        float m_tVal = 0;
+        //! Place of the node along the spline, 0..1.
+        public float tVal
+        {
+            get { return m_tVal; }
+        }
+
+        //! Place the node at t along the spline.
+        public void SetStartTValue(float t)
+        {
+            m_tVal = t;
+        }
     }
 }
