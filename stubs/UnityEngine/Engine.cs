@@ -518,10 +518,14 @@ namespace UnityEngine
             s_tearingDown = true;
             try
             {
-                foreach (GameObject go in s_objects.ToArray())
+                // What a script makes in its OnDestroy during the unload goes with the scene too.
+                for (int pass = 0; pass < 10 && s_objects.Count > 0; ++pass)
                 {
-                    if (!go.m_destroyed && go.transform.m_parent == null)
-                        DestroyNow(go);
+                    foreach (GameObject go in s_objects.ToArray())
+                    {
+                        if (!go.m_destroyed && go.transform.m_parent == null)
+                            DestroyNow(go);
+                    }
                 }
             }
             finally
