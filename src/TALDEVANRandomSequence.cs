@@ -13,6 +13,7 @@ public class TALDEVANRandomSequence
     [SerializeField]
     private int m_max;
 
+    [SerializeField]
     private List<int> m_remaining = new List<int>();
 
     public TALDEVANRandomSequence(int min, int max)
