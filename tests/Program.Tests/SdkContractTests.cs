@@ -15,7 +15,7 @@ public class SdkContractTests
         Assert.Contains(sdk, t => t.FullName == "com.adjust.sdk.IAdjust" && t.IsInterface);
         Assert.Contains(sdk, t => t.FullName == "Wellezo.Core.Net.IWebClient" && t.IsInterface);
         foreach (Type t in sdk.Where(t => t.IsClass && !typeof(Delegate).IsAssignableFrom(t)))
-            Assert.Empty(t.GetMembers(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly).Where(m => !(m is ConstructorInfo)));
+            Assert.DoesNotContain(t.GetMembers(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly), m => !(m is ConstructorInfo));
         foreach (Type t in types.Except(sdk))
             Assert.DoesNotContain(t.GetInterfaces(), i => sdk.Contains(i));
     }

@@ -180,14 +180,20 @@ public class SplineTests : SceneTest
     [Fact]
     public void TriggerCommandsReachTheEvaluatorEitherWayAtOnceOrDelayed()
     {
+        AddSignalManager();
+        SVSoundManager sound = new GameObject("Sound").AddComponent<SVSoundManager>();
         TALDEVANSpline spline = MakeSpline("Path", new Vector3(0, 0, 0), new Vector3(10, 0, 0), new Vector3(20, 0, 0));
-        Trigger(spline, 0.5f, Cmd("Ping", 1f), Cmd("Ping", 2f, 0.5f));
+        TALDEVANSplineCmd playSound = Cmd("PlaySFX_SC");
+        playSound.AuxStrValue = "IAM3_SFX_Piranha_Drag_Start";
+        Trigger(spline, 0.5f, Cmd("Ping", 1f), Cmd("Ping", 2f, 0.5f), playSound);
         TALDEVANSplineEval evaluator = Follower<TALDEVANSplineEval>("Cart", spline);
         Probe probe = evaluator.gameObject.AddComponent<Probe>();
+        evaluator.gameObject.AddComponent<IAM3_SoundScript>();
         evaluator.Velocity = 10f;
 
         Seconds(1.55f);
         Assert.Equal(new[] { "Ping1", "Ping2" }, probe.Calls);
+        Assert.True(sound.IAM3_IsSoundIdPlaying("IAM3_SFX_Piranha_Drag_Start"));
         Assert.Equal(1f, probe.Times[0], 1);
         Assert.InRange(probe.Times[1] - probe.Times[0], 0.5f, 0.5f + kFrame * 1.1f);
 
