@@ -105,7 +105,7 @@ public static class Program
             Console.WriteLine("triggers of " + animator.name + ": " + string.Join(", ", animator.TriggerHistory));
         Console.WriteLine("sounds played: " + string.Join(", ", sounds));
         foreach (RackPiece piece in pieces)
-            Console.WriteLine("piece " + piece.Cell + ": frost " + piece.FrostCount + (piece.GetSplitter() != null ? ", splitter" : ""));
+            Console.WriteLine("piece " + piece.Cell + ": frost " + piece.FrostCount + ", splitter " + (piece.GetSplitter() != null ? "yes" : "no"));
         Console.WriteLine("swimmer at t " + follower.tVal.ToString("F2") + ", position " + follower.transform.position);
 
         EngineHost.Quit();
