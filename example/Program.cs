@@ -82,6 +82,8 @@ public static class Program
         Set(title.AddComponent<IAM3_TitleMusicController>(), "m_titleMusicId", "IAM3_MUS_Title");
         title.AddComponent<IAM3_SoundScript>();
 
+        List<string> before = pieces.ConvertAll(Describe);
+
         // Five seconds at 60 frames a second, the board's signals at set frames.
         List<string> sounds = new List<string>();
         HashSet<AudioClip> heard = new HashSet<AudioClip>();
@@ -104,13 +106,18 @@ public static class Program
         foreach (Animator animator in new[] { dodo, piranha.GetComponent<Animator>(), sid.GetComponent<Animator>() })
             Console.WriteLine("triggers of " + animator.name + ": " + string.Join(", ", animator.TriggerHistory));
         Console.WriteLine("sounds played: " + string.Join(", ", sounds));
-        foreach (RackPiece piece in pieces)
-            Console.WriteLine("piece " + piece.Cell + ": frost " + piece.FrostCount + ", splitter " + (piece.GetSplitter() != null ? "yes" : "no"));
+        for (int i = 0; i < pieces.Count; ++i)
+            Console.WriteLine("piece " + pieces[i].Cell + ": " + before[i] + " -> " + Describe(pieces[i]));
         Console.WriteLine("swimmer at t " + follower.tVal.ToString("F2") + ", position " + follower.transform.position);
 
         EngineHost.Quit();
         EngineHost.Reset();
         return 0;
+    }
+
+    private static string Describe(RackPiece piece)
+    {
+        return "frost " + piece.FrostCount + ", splitter " + (piece.GetSplitter() != null ? "yes" : "no");
     }
 
     // Sets a serialized field, as the scene file does.
