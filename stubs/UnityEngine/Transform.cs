@@ -86,13 +86,8 @@ namespace UnityEngine
 
         public void SetParent(Transform parent, bool worldPositionStays)
         {
-            if (parent == m_parent)
+            if (parent == m_parent || (parent != null && parent.IsChildOf(this)))
                 return;
-            for (Transform t = parent; t != null; t = t.m_parent)
-            {
-                if (t == this)
-                    return;
-            }
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
             Vector3 worldScale = LossyScale();

@@ -47,11 +47,6 @@ public class BoardBoostTests : SceneTest
         FenroRiaSignalManager.Instance.EmitSignal(signal, arg);
     }
 
-    private static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
-    }
-
     [Fact]
     public void PiranhaSwimsThePathBreakingOneFrostLayerPerFrostedCellThenSplashesAndHides()
     {

@@ -11,11 +11,6 @@ public class EffectTests : SceneTest
         return prefab;
     }
 
-    private static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
-    }
-
     [Fact]
     public void LightningSpawnsFlashAndSparksThatAreGoneAfterHalfASecond()
     {

@@ -46,6 +46,11 @@ public abstract class SceneTest : IDisposable
         return new GameObject("SignalManager").AddComponent<FenroRiaSignalManager>();
     }
 
+    protected static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < tolerance, "expected " + expected + ", got " + actual);
+    }
+
     // Sets a serialized private field, as the inspector does.
     protected static void Set(object target, string field, object value)
     {

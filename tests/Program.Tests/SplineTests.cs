@@ -41,11 +41,6 @@ public class SplineTests : SceneTest
         return evaluator;
     }
 
-    static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
-    {
-        Assert.True(Vector3.Distance(expected, actual) < tolerance, "expected " + expected + ", got " + actual);
-    }
-
     static TALDEVANSplineCmd Cmd(string method, float fValue = 0f, float delay = 0f)
     {
         return new TALDEVANSplineCmd { MethodName = method, fValue = fValue, Delay = delay };
