@@ -55,14 +55,14 @@ public class IAM3_SlothSplitter : MonoBehaviour
             SendMessage("PlaySFX", "IAM3_SFX_Splitter_Activate_Minisloth", SendMessageOptions.DontRequireReceiver);
 
             CoreRack.RackPiece part = GameSession.Rack.GetPiece(_coord);
-            // These early returns leave _inUse set, so later signals are ignored until the done
-            // callback runs.
             if (part == null) {
+                _inUse = false;
                 return;
             }
             
             CoreRack.SplitterModifier m = part.GetSplitter();
             if (m == null) {
+                _inUse = false;
                 return;
             }
 

@@ -21,6 +21,7 @@ public class SVSoundManager : MonoBehaviour
     private int m_musicSlot = -1;
     private float m_musicTargetVolume;
     private float m_musicFadeSpeed;
+    private List<KeyValuePair<string, int>> m_stopped = new List<KeyValuePair<string, int>>();
 
     private void Awake()
     {
@@ -34,10 +35,12 @@ public class SVSoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the music's volume toward its fade target at the speed the last fade set.
+    /// Announces the stops kept since the last frame, then moves the music's volume toward its fade
+    /// target at the speed the last fade set.
     /// </summary>
     private void Update()
     {
+        AnnounceStops(-1);
         if (m_musicSlot != -1)
         {
             AudioSource music = m_slots[m_musicSlot];
@@ -69,6 +72,9 @@ public class SVSoundManager : MonoBehaviour
             slotObject.transform.SetParent(transform, false);
             m_slots.Add(slotObject.AddComponent<AudioSource>());
         }
+        // A stop kept for this slot is announced before the slot is reused, so the stop does not
+        // take the new play's entries with it.
+        AnnounceStops(slot);
         AudioSource source = m_slots[slot];
         source.clip = AudioClip.Create(soundId, (int)(sound.Length * kFrequency), 1, kFrequency, false);
         source.volume = 1f;
@@ -158,13 +164,15 @@ public class SVSoundManager : MonoBehaviour
 
     /// <summary>
     /// Plays the event as the music, fading in from silence over fadeInTime, and stops the music it
-    /// replaces. Unless restart is set, the music already playing under this id is left as it is,
-    /// which is why the title stops its music before playing it again.
+    /// replaces. Unless restart is set, the music already playing under this id keeps its place and
+    /// fades in from its present volume over fadeInTime, which is why the title stops its music
+    /// before playing it again from the start.
     /// </summary>
     public void PlayMusic(string soundId, float fadeInTime, bool restart)
     {
         if (!restart && IAM3_IsSoundIdAndSlotPlaying(soundId, m_musicSlot))
         {
+            FadeMusic(fadeInTime, true);
             return;
         }
         if (m_musicSlot != -1)
@@ -192,12 +200,29 @@ public class SVSoundManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the slot and announces it with kSoundStopped, which the sound scripts listen for.
+    /// Stops the slot and keeps the stop for Update to announce with kSoundStopped, which the sound
+    /// scripts listen for: they ask for stops while walking their sound lists, which the signal
+    /// changes.
     /// </summary>
     private void StopSlot(int slot)
     {
-        string soundId = m_slots[slot].clip.name;
+        m_stopped.Add(new KeyValuePair<string, int>(m_slots[slot].clip.name, slot));
         m_slots[slot].Stop();
-        FenroRiaSignalManager.Instance.EmitSignal(FenroRiaSignalManager.kSoundStopped, soundId, slot);
+    }
+
+    /// <summary>
+    /// Announces with kSoundStopped the stops kept for that slot, or for every slot when it is -1.
+    /// </summary>
+    private void AnnounceStops(int slot)
+    {
+        for (int i = 0; i < m_stopped.Count; ++i)
+        {
+            KeyValuePair<string, int> stop = m_stopped[i];
+            if (slot == -1 || slot == stop.Value)
+            {
+                m_stopped.RemoveAt(i--);
+                FenroRiaSignalManager.Instance.EmitSignal(FenroRiaSignalManager.kSoundStopped, stop.Key, stop.Value);
+            }
+        }
     }
 }

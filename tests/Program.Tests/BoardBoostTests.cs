@@ -215,4 +215,20 @@ public class BoardBoostTests : SceneTest
         Emit("kSlothSplitterActivate", new Vector2(2, 1));
         Assert.Equal(new[] { "LineSplitVertical", "LineSplitHorizontal" }, animator.TriggerHistory);
     }
+
+    [Fact]
+    public void SlothDroppingAnActivationOnACellWithoutASplitterStaysFree()
+    {
+        Asset("IAM3_Splitter_Complete");
+        Piece<RackPiece>(0, 1);
+        Piece<RackPiece>(1, 1).gameObject.AddComponent<SplitterModifier>();
+        GameObject sloth = new GameObject("Sloth");
+        sloth.AddComponent<IAM3_SlothSplitter>();
+        Frames(1);
+
+        Emit("kSlothSplitterActivate", new Vector2(0, 1));
+        Emit("kSlothSplitterActivate", new Vector2(5, 5));
+        Emit("kSlothSplitterActivate", new Vector2(1, 1));
+        Assert.Equal(new[] { "LineSplitVertical" }, sloth.GetComponent<Animator>().TriggerHistory);
+    }
 }

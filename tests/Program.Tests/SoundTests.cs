@@ -170,10 +170,15 @@ public class SoundTests : SceneTest
         IAM3_SoundScript b = Script();
         Frames(1);
 
+        // The first play ends and the second takes its slot before the script's Update: two
+        // entries for one slot, which the stop is announced after.
+        a.PlaySFX(kDrag);
+        Source(kDrag).Stop();
         a.PlaySFX(kDrag);
         a.StopSFX(kDrag);
-        Assert.Equal(new[] { kDrag + "@0" }, m_stopped);
         Assert.False(Playing(kDrag));
+        Frames(1);
+        Assert.Equal(new[] { kDrag + "@0" }, m_stopped);
 
         Assert.Equal(0, b.PlaySFX(kDrag).m_slot);
         a.StopSFX(kDrag);
@@ -295,7 +300,8 @@ public class SoundTests : SceneTest
         UnityEngine.Object.DestroyImmediate(swampMusic);
 
         map.LoadedVignetteName = "VIN_SCENE_TITLE_START";
-        Set(new GameObject("TitleMusic").AddComponent<IAM3_TitleMusicController>(), "m_titleMusicId", kTitle);
+        GameObject title = new GameObject("TitleMusic");
+        Set(title.AddComponent<IAM3_TitleMusicController>(), "m_titleMusicId", kTitle);
         Animator singer = new GameObject("Sid").AddComponent<Animator>();
         Set(singer.gameObject.AddComponent<IAM3_TitleSingManager>(), "m_singSignalName", "kTitleSidSing");
         Frames(1);
@@ -312,6 +318,17 @@ public class SoundTests : SceneTest
         Seconds(0.3f);
         Assert.Equal(0f, music.volume);
         Assert.True(music.isPlaying);
+
+        // The title entered again: the music keeps its place and fades back in.
+        AudioClip clip = music.clip;
+        UnityEngine.Object.DestroyImmediate(title);
+        Set(new GameObject("TitleMusic").AddComponent<IAM3_TitleMusicController>(), "m_titleMusicId", kTitle);
+        Seconds(0.55f);
+        Assert.Equal(1f, music.volume);
+        Assert.Same(clip, music.clip);
+        Assert.Empty(m_stopped);
+        Emit("kFadeMusicOut");
+        Seconds(0.55f);
 
         Emit("kFadeMusicIn");
         Assert.Equal(new[] { kTitle + "@0" }, m_stopped);

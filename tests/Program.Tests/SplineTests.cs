@@ -173,6 +173,19 @@ public class SplineTests : SceneTest
     }
 
     [Fact]
+    public void AFollowerWhoseSceneNamesItsSplineObjectFollowsIt()
+    {
+        TALDEVANSpline spline = MakeSpline("Path", new Vector3(0, 0, 0), new Vector3(4, 0, 0));
+        IAM3_SplineEval evaluator = new GameObject("Swimmer").AddComponent<IAM3_SplineEval>();
+        Set(evaluator, "m_splineGameObject", spline.gameObject);
+        evaluator.Velocity = 2f;
+
+        Seconds(1f);
+        Assert.Equal(0.5f, evaluator.tVal, 2);
+        Near(new Vector3(2, 0, 0), evaluator.transform.position);
+    }
+
+    [Fact]
     public void TriggerCommandsReachTheEvaluatorEitherWayAtOnceOrDelayed()
     {
         AddSignalManager();

@@ -94,9 +94,12 @@ namespace VelvaLia.Spline
         public bool UseGlobalRotation { get { return m_useGlobalRotation; } }
         public Vector3 BaseLocalScale { get { return m_baseLocalScale; } }
 
-        //! Keep the local scale the object starts with, for the spline's scale nodes to multiply.
+        //! Follow the spline object the scene names, and keep the local scale the object starts with,
+        //! for the spline's scale nodes to multiply.
         public virtual void Start()
         {
+            if( m_spline == null )
+                SplineGameObject = m_splineGameObject;
             m_baseLocalScale = transform.localScale;
         }
 
