@@ -5,7 +5,7 @@ using CoreRack;
 /// </summary>
 public static class GameSession
 {
-    public static Rack Rack { get; set; }
+	public static Rack Rack { get; set; }
 
-    public static RackView RackView { get; set; }
+	public static RackView RackView { get; set; }
 }

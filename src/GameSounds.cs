@@ -3,5 +3,5 @@
 /// </summary>
 public static class GameSounds
 {
-    public static bool bDebugSounds;
+	public static bool bDebugSounds;
 }

@@ -6,24 +6,24 @@ using UnityEngine;
 /// </summary>
 public class MapRegionManager : MonoBehaviour
 {
-    [SerializeField]
-    private string m_loadedVignetteName;
+	[SerializeField]
+	private string m_loadedVignetteName;
 
-    private static MapRegionManager s_instance;
+	private static MapRegionManager s_instance;
 
-    public static MapRegionManager Instance
-    {
-        get { return s_instance; }
-    }
+	public static MapRegionManager Instance
+	{
+		get { return s_instance; }
+	}
 
-    public string LoadedVignetteName
-    {
-        get { return m_loadedVignetteName; }
-        set { m_loadedVignetteName = value; }
-    }
+	public string LoadedVignetteName
+	{
+		get { return m_loadedVignetteName; }
+		set { m_loadedVignetteName = value; }
+	}
 
-    private void Awake()
-    {
-        s_instance = this;
-    }
+	private void Awake()
+	{
+		s_instance = this;
+	}
 }

@@ -4,7 +4,7 @@
 /// </summary>
 public class ProtoSound
 {
-    public ProtoSoundGroup Group { get; set; }
+	public ProtoSoundGroup Group { get; set; }
 
-    public float Length { get; set; }
+	public float Length { get; set; }
 }

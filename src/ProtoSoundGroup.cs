@@ -3,6 +3,6 @@
 /// </summary>
 public enum ProtoSoundGroup
 {
-    fx,
-    music
+	fx,
+	music
 }

@@ -8,22 +8,22 @@ using System.Text.Json;
 /// </summary>
 public static class SVProtoDatabase
 {
-    private const string kSettingsResource = "Data.Settings.json";
+	private const string kSettingsResource = "Data.Settings.json";
 
-    private static Dictionary<string, float> s_settings;
+	private static Dictionary<string, float> s_settings;
 
-    /// <summary>
-    /// The setting of that name; a name the file does not hold throws KeyNotFoundException.
-    /// </summary>
-    public static float GetSetting(string name)
-    {
-        if (s_settings == null)
-        {
-            using (Stream stream = typeof(SVProtoDatabase).Assembly.GetManifestResourceStream(kSettingsResource))
-            {
-                s_settings = JsonSerializer.Deserialize<Dictionary<string, float>>(stream);
-            }
-        }
-        return s_settings[name];
-    }
+	/// <summary>
+	/// The setting of that name; a name the file does not hold throws KeyNotFoundException.
+	/// </summary>
+	public static float GetSetting(string name)
+	{
+		if (s_settings == null)
+		{
+			using (Stream stream = typeof(SVProtoDatabase).Assembly.GetManifestResourceStream(kSettingsResource))
+			{
+				s_settings = JsonSerializer.Deserialize<Dictionary<string, float>>(stream);
+			}
+		}
+		return s_settings[name];
+	}
 }

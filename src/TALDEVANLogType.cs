@@ -3,7 +3,7 @@
 /// </summary>
 public enum TALDEVANLogType
 {
-    kInfo,
-    kWarn,
-    kErr
+	kInfo,
+	kWarn,
+	kErr
 }
