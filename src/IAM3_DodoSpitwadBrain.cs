@@ -12,6 +12,10 @@ public class IAM3_DodoSpitwadBrain : MonoBehaviour
 	private void OnDestroy()
 	{
 		FenroRiaSignalManager.Instance.UnsubscribeToSignal("kDecideIfSpitWadIsFired", DecideIfSpitwadFires);
+		if (IsInvoking("ClearLockout"))
+		{
+			ClearLockout();
+		}
 	}
 
 	private void DecideIfSpitwadFires()

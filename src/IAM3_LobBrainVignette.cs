@@ -24,6 +24,7 @@ public class IAM3_LobBrainVignette : MonoBehaviour
     {
         m_prop = GameObject.Find(m_propName);
         m_startLocator = GameObject.Find(m_startLocatorName);
+        m_endLocators.Clear();
         for (int i = 0; i < m_endLocatorNames.Count; i++)
         {
             GameObject end = GameObject.Find(m_endLocatorNames[i]);

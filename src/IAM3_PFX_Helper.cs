@@ -26,7 +26,7 @@ public class IAM3_PFX_Helper : MonoBehaviour
 		{
 			continousPFX = Object.Instantiate(eventInfo.objectReferenceParameter as GameObject);
 			continousPFX.transform.parent = base.transform;
-			continousPFX.transform.position = Vector3.zero;
+			continousPFX.transform.localPosition = Vector3.zero;
 			continousPFX.transform.rotation = Quaternion.identity;
 		}
 	}

@@ -31,6 +31,10 @@ public class IAM3_Scrat_BombBrain : MonoBehaviour
 
     private void OnDestroy() {
         FenroRiaSignalManager.Instance.UnsubscribeToSignal<GameObject> ("kScratBombActivated", OnBombActivated);
+        if (s_activeScratID == gameObject.GetInstanceID())
+        {
+            s_activeScratID = -1;
+        }
     }
 
     private void Update()

@@ -121,7 +121,7 @@ public class IAM3_SidClearRowBoost : MonoBehaviour
         {	
             CoreRack.RackPiece startingPiece = GameSession.Rack.GetPiece(_startCoord);
             RackView rackView = GameSession.RackView;
-            if (rackView != null && rackView._splitterManager != null)
+            if (startingPiece != null && rackView != null && rackView._splitterManager != null)
             {
                 CoreRack.SplitterModifier m = startingPiece.GetModifier<CoreRack.SplitterModifier>();
                 if (m != null)

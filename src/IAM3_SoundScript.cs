@@ -38,6 +38,7 @@ public class IAM3_SoundScript : MonoBehaviour
 		public int m_repeatCount;
 		public float m_resetTimer;
 		public int m_slot = -1;
+		public string m_soundId;
 	}
 
 	public class AudioCooldown
@@ -377,10 +378,11 @@ public class IAM3_SoundScript : MonoBehaviour
 		Dictionary<string, AudioRepeatEntry>.Enumerator repeatEnum = m_audioRepeatMap.GetEnumerator();
 		while(repeatEnum.MoveNext())
 		{
-			// The reset countdown only advances while the last recorded slot for this id is not
-			// playing. Once it reaches zero, m_repeatCount is restored to m_initRepeatCount, and
-			// the timer stays at or below zero until the next play sets it again.
-			if(!SVSoundManager.instance.IAM3_IsSoundIdAndSlotPlaying(repeatEnum.Current.Key, repeatEnum.Current.Value.m_slot))
+			// The reset countdown only advances while the last recorded slot for this id, or for the
+			// variant a random-range entry last played, is not playing. Once it reaches zero,
+			// m_repeatCount is restored to m_initRepeatCount, and the timer stays at or below zero
+			// until the next play sets it again.
+			if(!SVSoundManager.instance.IAM3_IsSoundIdAndSlotPlaying(repeatEnum.Current.Value.m_soundId ?? repeatEnum.Current.Key, repeatEnum.Current.Value.m_slot))
 			{
 				if(repeatEnum.Current.Value.m_resetTimer > 0)
 				{
@@ -958,6 +960,7 @@ public class IAM3_SoundScript : MonoBehaviour
 			{
 				ase = PlayRandomRangeSFX(maxSoundId);
 				m_audioRepeatMap[maxSoundId].m_slot = ase != null ? ase.m_slot : -1;
+				m_audioRepeatMap[maxSoundId].m_soundId = ase != null ? ase.m_soundId : null;
 				m_audioRepeatMap[maxSoundId].m_resetTimer = kAudioRepeatResetTime;
 			}
 			m_audioRepeatMap[maxSoundId].m_repeatCount = m_audioRepeatMap[maxSoundId].m_repeatCount <= 0 ? m_audioRepeatMap[maxSoundId].m_repeatCount : --m_audioRepeatMap[maxSoundId].m_repeatCount;
@@ -970,6 +973,7 @@ public class IAM3_SoundScript : MonoBehaviour
 			}
 			m_audioRepeatMap[maxSoundId] = new AudioRepeatEntry();
 			m_audioRepeatMap[maxSoundId].m_slot = ase != null ? ase.m_slot : -1;
+			m_audioRepeatMap[maxSoundId].m_soundId = ase != null ? ase.m_soundId : null;
 			m_audioRepeatMap[maxSoundId].m_resetTimer = kAudioRepeatResetTime;
 			m_audioRepeatMap[maxSoundId].m_initRepeatCount = repeatCount;
 			m_audioRepeatMap[maxSoundId].m_repeatCount = repeatCount <= 0 ? repeatCount : --repeatCount;
@@ -989,6 +993,7 @@ public class IAM3_SoundScript : MonoBehaviour
 				// 935 calls PlayRandomRangeSFX3D.
 				ase = PlayRandomRangeSFX(maxSoundId);
 				m_audioRepeatMap[maxSoundId].m_slot = ase != null ? ase.m_slot : -1;
+				m_audioRepeatMap[maxSoundId].m_soundId = ase != null ? ase.m_soundId : null;
 				m_audioRepeatMap[maxSoundId].m_resetTimer = kAudioRepeatResetTime;
 			}
 			m_audioRepeatMap[maxSoundId].m_repeatCount = m_audioRepeatMap[maxSoundId].m_repeatCount <= 0 ? m_audioRepeatMap[maxSoundId].m_repeatCount : --m_audioRepeatMap[maxSoundId].m_repeatCount;
@@ -1001,6 +1006,7 @@ public class IAM3_SoundScript : MonoBehaviour
 			}
 			m_audioRepeatMap[maxSoundId] = new AudioRepeatEntry();
 			m_audioRepeatMap[maxSoundId].m_slot = ase != null ? ase.m_slot : -1;
+			m_audioRepeatMap[maxSoundId].m_soundId = ase != null ? ase.m_soundId : null;
 			m_audioRepeatMap[maxSoundId].m_resetTimer = kAudioRepeatResetTime;
 			m_audioRepeatMap[maxSoundId].m_initRepeatCount = repeatCount;
 			m_audioRepeatMap[maxSoundId].m_repeatCount = repeatCount <= 0 ? repeatCount : --repeatCount;

@@ -186,6 +186,13 @@ public class BoardBoostTests : SceneTest
         Assert.NotNull(bare.GetSplitter());
         Assert.True(bareView != null);
         Assert.Equal(new[] { "LeftSurf", "RightSurf" }, animator.TriggerHistory);
+
+        // A frosted start piece cleared before the frost callback leaves the ride to end.
+        RackPiece cleared = Piece<RackPiece>(3, 1, frost: 1);
+        Emit("kRowClearBoostActivate", new Vector2(3, 1));
+        Object.Destroy(cleared.gameObject);
+        Seconds(3.4f);
+        Assert.False(sid.activeSelf);
     }
 
     [Fact]

@@ -43,6 +43,22 @@ public class BoardReactionTests : SceneTest
             Seconds(3f);
         }
         Assert.InRange(fired, 3, 27);
+
+        // A spitter gone within the lockout leaves it cleared for the next one.
+        int total = fired;
+        GameObject next = new GameObject("NextSpitter");
+        next.AddComponent<IAM3_DodoSpitwadBrain>();
+        Frames(1);
+        for (int trial = 0; trial < 30 && fired == total; ++trial)
+            hub.EmitSignal("kDecideIfSpitWadIsFired");
+        Object.Destroy(GameObject.Find("Spitter"));
+        Object.Destroy(next);
+        Frames(1);
+        new GameObject("LastSpitter").AddComponent<IAM3_DodoSpitwadBrain>();
+        Frames(1);
+        for (int trial = 0; trial < 30 && fired == total + 1; ++trial)
+            hub.EmitSignal("kDecideIfSpitWadIsFired");
+        Assert.Equal(total + 2, fired);
     }
 
     [Fact]
@@ -132,6 +148,13 @@ public class BoardReactionTests : SceneTest
             Frames(1);
             Assert.False(scrat.gameObject.activeSelf);
         }
+
+        // The Scrat that holds the slot, destroyed mid-animation, frees it for the other one.
+        hub.EmitSignal("kScratBombActivated", bomb);
+        Object.Destroy(scrat.gameObject);
+        Frames(1);
+        hub.EmitSignal("kScratBombActivated", bomb);
+        Assert.True(other.activeSelf);
     }
 
     [Fact]

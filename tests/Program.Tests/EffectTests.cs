@@ -70,6 +70,7 @@ public class EffectTests : SceneTest
         Event("StartContinousPFX_Helper", "Helper", glow);
         GameObject continuous = GameObject.Find("Glow(Clone)");
         Assert.Equal(helper.transform, continuous.transform.parent);
+        Near(new Vector3(1, 2, 3), continuous.transform.position);
         Seconds(0.95f);
         Assert.True(loose != null && held != null);
         Seconds(0.1f);
