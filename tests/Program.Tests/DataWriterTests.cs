@@ -48,7 +48,7 @@ public class DataWriterTests : SceneTest
     }
 
     [Fact]
-    public void WritingAnUnserializableTypeThrowsAndWritesNothing()
+    public void WritingAnUnserializableTypeOrToAMissingFolderThrows()
     {
         TALDEVANDataWriter writer = new GameObject("Writer").AddComponent<TALDEVANDataWriter>();
         string path = Application.persistentDataPath + "/object.dat";
@@ -56,5 +56,6 @@ public class DataWriterTests : SceneTest
 
         Assert.Throws<ArgumentException>(() => writer.WriteData(writer.gameObject, "object.dat"));
         Assert.False(File.Exists(path));
+        Assert.Throws<IOException>(() => writer.WriteData(new Profile(), "missing/profile.dat"));
     }
 }

@@ -130,6 +130,7 @@ public class PoolingTests : SceneTest
         Assert.Equal(4f, rockCopy.transform.position.x);
         Assert.Single(pool.ObjectPool[rock]);
         Assert.Null(plainRock.transform.parent);
+        Assert.Equal(Quaternion.identity, plainRock.transform.rotation);
         Assert.Same(blueprint, factory.GetSpecificBlueprint("fx", "Spark"));
         Assert.Same(blueprint, factory.GetRandomBlueprint("fx"));
         Assert.Null(factory.GetBlueprint(rock));
@@ -142,5 +143,6 @@ public class PoolingTests : SceneTest
         Assert.True(sparkCopy == null);
         Assert.False(rockCopy.activeSelf);
         Assert.Equal(2, pool.ObjectPool[rock].Count);
+        Assert.Equal(Quaternion.identity, factory.GetSpecific("rocks", "Rock").transform.rotation);
     }
 }

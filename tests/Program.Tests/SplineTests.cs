@@ -75,6 +75,10 @@ public class SplineTests : SceneTest
 
         Edit(() => spline.InsertPointAfter(spline.GetControlPoint(1)));
         Assert.InRange(spline.GetControlPoint(2).transform.position.x, 0.5f, 1.5f);
+        TALDEVANSplinePoint appended = null;
+        Edit(() => appended = spline.InsertPointAfter(spline.GetControlPoint(5)));
+        Assert.Same(appended, spline.GetControlPoint(6));
+        Edit(() => spline.RemovePoint(appended));
         TALDEVANSplinePoint inserted = null;
         Edit(() => inserted = spline.InsertPointBefore(spline.GetControlPoint(4)));
         Assert.Same(inserted, spline.GetControlPoint(4));

@@ -1149,7 +1149,7 @@ namespace VelvaLia.Spline
                 }
             }
 
-            SplineEdited();
+            spline.SplineEdited();
         }
 
 
@@ -2097,9 +2097,9 @@ namespace VelvaLia.Spline
         public bool EvaluateSegment(int ptIdx, float t, ref Vector3 pos)
         {
             // A segment needs four control points, P0..P3, and index 0 is the start cap, so ptIdx
-            // must be at least 1 and the list must hold at least four points. Out-of-range input
-            // returns false and leaves pos as it was.
-            if( ptIdx > 0 && m_ctrlPoints.Count > 3 )
+            // must be at least 1, below Count - 2 (Count - 1 on a loop), and the list must hold at
+            // least four points. Out-of-range input returns false and leaves pos as it was.
+            if( ptIdx > 0 && ptIdx < m_ctrlPoints.Count - (m_isLooped ? 1 : 2) && m_ctrlPoints.Count > 3 )
             {
                 int idx1 = 0;
                 int idx2 = 0;

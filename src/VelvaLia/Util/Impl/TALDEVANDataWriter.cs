@@ -35,7 +35,8 @@ namespace VelvaLia.Util.Impl {
                 using (FileStream s = File.Create(Application.persistentDataPath + "/" + fileName)) {
                     bf.Serialize(s, data);
                 }
-            } catch (Exception) {
+            } catch (Exception e) {
+                throw new IOException("Data could not be written to " + fileName + ".", e);
             }
         }
     }

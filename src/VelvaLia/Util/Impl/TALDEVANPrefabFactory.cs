@@ -34,7 +34,7 @@ namespace VelvaLia.Util.Impl
 
         public virtual GameObject Get(GameObject prefab, Vector3 position = default(Vector3), Quaternion rotation = default(Quaternion))
         {
-            return Create(prefab, position, rotation);
+            return Create(prefab, position, rotation.Equals(default(Quaternion)) ? Quaternion.identity : rotation);
         }
 
         public virtual GameObject GetSpecific(string category, string name, Vector3 position = default(Vector3), Quaternion rotation = default(Quaternion))
