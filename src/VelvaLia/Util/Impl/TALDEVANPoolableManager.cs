@@ -109,10 +109,12 @@ namespace VelvaLia.Util.Impl
         /// <summary>
         /// Prefabs without IPoolable are plainly instantiated at the world root, untracked, and the
         /// parent argument is ignored. Returns null when the pool is empty and the expand type is
-        /// NONE.
+        /// NONE. An all-zero rotation, the factories' default, stands for identity.
         /// </summary>
         public GameObject Get(GameObject prefab, Vector3 position, Quaternion rotation, Transform parent)
         {
+            if (rotation.Equals(default(Quaternion)))
+                rotation = Quaternion.identity;
             if (prefab.GetComponent<IPoolable>() == null)
                 return Instantiate(prefab, position, rotation) as GameObject;
 

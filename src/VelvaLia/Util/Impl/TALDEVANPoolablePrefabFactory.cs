@@ -35,14 +35,14 @@ namespace VelvaLia.Util.Impl
 
         /// <summary>
         /// Pooled objects are always parented under the manager's transform. The all-zero default
-        /// rotation stands for identity.
+        /// rotation comes out as identity.
         /// </summary>
         public override GameObject Get(GameObject prefab, Vector3 position = default(Vector3), Quaternion rotation = default(Quaternion))
         {
             if (prefab.GetInterface<IPoolable>() == null)
                 return base.Get(prefab, position, rotation);
 
-            GameObject toReturn = m_poolableManager.Get(prefab, position, rotation.Equals(default(Quaternion)) ? Quaternion.identity : rotation, m_poolableManager.transform);
+            GameObject toReturn = m_poolableManager.Get(prefab, position, rotation, m_poolableManager.transform);
 
             return toReturn;
         }
@@ -58,7 +58,7 @@ namespace VelvaLia.Util.Impl
                     if (prefab.GetInterface<IPoolable>() == null)
                         return base.Get(prefab, position, rotation);
 
-                    GameObject poolable = m_poolableManager.Get(prefab, position, rotation.Equals(default(Quaternion)) ? Quaternion.identity : rotation, m_poolableManager.transform);
+                    GameObject poolable = m_poolableManager.Get(prefab, position, rotation, m_poolableManager.transform);
                     return poolable;
                 }
             }
@@ -76,7 +76,7 @@ namespace VelvaLia.Util.Impl
                     if (prefab.GetInterface<IPoolable>() == null)
                         return base.Get(prefab, position, rotation);
 
-                    GameObject poolable = m_poolableManager.Get(prefab, position, rotation.Equals(default(Quaternion)) ? Quaternion.identity : rotation, m_poolableManager.transform);
+                    GameObject poolable = m_poolableManager.Get(prefab, position, rotation, m_poolableManager.transform);
 
                     return poolable;
                 }
