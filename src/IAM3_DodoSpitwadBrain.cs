@@ -3,6 +3,7 @@ using UnityEngine;
 public class IAM3_DodoSpitwadBrain : MonoBehaviour
 {
 	private static bool s_lockoutSpitWad;
+	private bool m_holdsLockout;
 
 	private void Start()
 	{
@@ -12,7 +13,7 @@ public class IAM3_DodoSpitwadBrain : MonoBehaviour
 	private void OnDestroy()
 	{
 		FenroRiaSignalManager.Instance.UnsubscribeToSignal("kDecideIfSpitWadIsFired", DecideIfSpitwadFires);
-		if (IsInvoking("ClearLockout"))
+		if (m_holdsLockout)
 		{
 			ClearLockout();
 		}
@@ -24,6 +25,7 @@ public class IAM3_DodoSpitwadBrain : MonoBehaviour
 		{
 			FenroRiaSignalManager.Instance.EmitSignal("kFireSpitWad");
 			s_lockoutSpitWad = true;
+			m_holdsLockout = true;
 			Invoke("ClearLockout", 10f);
 		}
 	}
@@ -31,5 +33,6 @@ public class IAM3_DodoSpitwadBrain : MonoBehaviour
 	private void ClearLockout()
 	{
 		s_lockoutSpitWad = false;
+		m_holdsLockout = false;
 	}
 }

@@ -485,14 +485,22 @@ public class IAM3_SoundScript : MonoBehaviour
 		}
 	}
 	
+	/// <summary>
+	/// kDisable3DSFX holds back 3D sounds alone, so a 2D sound still plays through the manager.
+	/// </summary>
 	public ActiveSoundEntry PlaySFX(string soundId)
 	{
-		return PlaySFX3D(soundId);
+		bool disabled3D = m_3dSFXDisabled;
+		m_3dSFXDisabled = false;
+		ActiveSoundEntry ase = PlaySFX3D(soundId);
+		m_3dSFXDisabled = disabled3D;
+		return ase;
 	}
 	
 	/// <summary>
-	/// When there is no sound manager, or after kDisable3DSFX has been received, playback falls
-	/// through to PlayWithAudioSource. In that case nothing is tracked and null is returned.
+	/// When there is no sound manager, or for a 3D sound after kDisable3DSFX has been received,
+	/// playback falls through to PlayWithAudioSource. In that case nothing is tracked and null is
+	/// returned.
 	/// </summary>
 	public ActiveSoundEntry PlaySFX3D(string soundId)
 	{

@@ -195,11 +195,6 @@ namespace UnityEngine
             s_invokes.RemoveAll(i => i.m_owner == owner && i.m_methodName == methodName);
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string methodName)
-        {
-            return s_invokes.Exists(i => i.m_owner == owner && i.m_methodName == methodName);
-        }
-
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.gameObject.activeInHierarchy)

@@ -20,11 +20,6 @@ namespace UnityEngine
             Engine.CancelInvoke(this, methodName);
         }
 
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.IsInvoking(this, methodName);
-        }
-
         // Fails, as in Unity, on an object that is not active.
         public Coroutine StartCoroutine(IEnumerator routine)
         {

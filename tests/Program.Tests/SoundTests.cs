@@ -210,11 +210,13 @@ public class SoundTests : SceneTest
         Frames(1);
         Emit("kDisable3DSFX");
 
-        Assert.Null(script.PlaySFX(kDrag));
+        Assert.Null(script.PlaySFX3D(kDrag));
         AudioSource source = script.GetComponent<AudioSource>();
         Assert.True(source.isPlaying);
         Assert.Equal(new[] { 0.5f, 1400f }, new[] { source.spatialBlend, source.minDistance });
         Assert.False(Playing(kDrag));
+        Assert.NotNull(script.PlaySFX(kSplitter));
+        Assert.Null(script.PlaySFX3D(kSplitter));
         Seconds(1.1f);
         Assert.True(script.GetComponent<AudioSource>() == null);
 
