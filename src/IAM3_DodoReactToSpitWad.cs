@@ -15,13 +15,12 @@ public class IAM3_DodoReactToSpitWad : MonoBehaviour
 	private void ReactToSpitWad()
 	{
 		float seconds = 1f;
-		float num = Random.Range(0f, 0.25f);
-		Invoke("JumpDoIt", seconds + num);
+		float jitter = Random.Range(0f, 0.25f);
+		Invoke("JumpDoIt", seconds + jitter);
 	}
 
 	private void JumpDoIt()
 	{
-		Animator component = GetComponent<Animator>();
-		component.SetTrigger("DoJump");
+		GetComponent<Animator>().SetTrigger("DoJump");
 	}
 }

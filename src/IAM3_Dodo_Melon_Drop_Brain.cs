@@ -5,7 +5,7 @@ public class IAM3_Dodo_Melon_Drop_Brain : MonoBehaviour
 	private void Start()
 	{
 		FenroRiaSignalManager.Instance.SubscribeToSignal("kMelonDropped", HandleMelonDropped);
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	private void Update()
@@ -19,6 +19,6 @@ public class IAM3_Dodo_Melon_Drop_Brain : MonoBehaviour
 
 	private void HandleMelonDropped()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 }

@@ -15,7 +15,7 @@ public class IAM3_Eddie_WackAMole_Brain : MonoBehaviour
 	{
 		spawnPoints = new Transform[spawnGameObjectNames.Length];
 		ReloadSpawnPoints();
-		myTrans = base.transform;
+		myTrans = transform;
 		StartCoroutine(PopUp());
 	}
 
@@ -27,8 +27,7 @@ public class IAM3_Eddie_WackAMole_Brain : MonoBehaviour
 	{
 		for (int i = 0; i < spawnGameObjectNames.Length; i++)
 		{
-			GameObject gameObject = GameObject.Find(spawnGameObjectNames[i]);
-			spawnPoints[i] = gameObject.transform;
+			spawnPoints[i] = GameObject.Find(spawnGameObjectNames[i]).transform;
 		}
 	}
 
@@ -41,8 +40,8 @@ public class IAM3_Eddie_WackAMole_Brain : MonoBehaviour
 			int randInt = Random.Range(0, 3);
 			GetComponent<Animator>().SetTrigger("PopUp0" + randInt);
 			int index = Random.Range(0, spawnPoints.Length);
-			base.transform.localPosition = spawnPoints[index].localPosition;
-			base.transform.localRotation = spawnPoints[index].localRotation;
+			transform.localPosition = spawnPoints[index].localPosition;
+			transform.localRotation = spawnPoints[index].localRotation;
 		}
 	}
 }

@@ -10,8 +10,8 @@ public class IAM3_EggDrop_Brain : MonoBehaviour
 
 	private void SpawnTurtle(AnimationEvent triggerData)
 	{
-		GameObject gameObject = Object.Instantiate(spawnObject);
-		gameObject.transform.SetParent(spawnTransform, false);
-		Object.Destroy(gameObject, spawnDestroyTime);
+		GameObject spawned = Object.Instantiate(spawnObject);
+		spawned.transform.SetParent(spawnTransform, false);
+		Object.Destroy(spawned, spawnDestroyTime);
 	}
 }

@@ -11,8 +11,8 @@ public class IAM3_FontReferenceSetter : MonoBehaviour
 
 	private void Awake()
 	{
-		string font;
-		string font2;
+		string headerFont;
+		string bodyFont;
 		switch (ZLocManager.DefaultLocale)
 		{
 		case "ja_JP":
@@ -20,23 +20,23 @@ public class IAM3_FontReferenceSetter : MonoBehaviour
 		case "zh_CN":
 		case "zh_TW":
 		case "ko_KR":
-			font = HeaderSystemFont;
-			font2 = BodySystemFont;
+			headerFont = HeaderSystemFont;
+			bodyFont = BodySystemFont;
 			break;
 		default:
-			font = HeaderBitmapFont;
-			font2 = BodyBitmapFont;
+			headerFont = HeaderBitmapFont;
+			bodyFont = BodyBitmapFont;
 			break;
 		}
-		GameObject gameObject = SVAssetManager.Load<GameObject>(font, false);
-		if (gameObject != null)
+		GameObject headerFontObject = SVAssetManager.Load<GameObject>(headerFont, false);
+		if (headerFontObject != null)
 		{
-			HeaderReferenceFont.replacement = gameObject.GetComponent<UIFont>();
+			HeaderReferenceFont.replacement = headerFontObject.GetComponent<UIFont>();
 		}
-		GameObject gameObject2 = SVAssetManager.Load<GameObject>(font2, false);
-		if (gameObject2 != null)
+		GameObject bodyFontObject = SVAssetManager.Load<GameObject>(bodyFont, false);
+		if (bodyFontObject != null)
 		{
-			BodyReferenceFont.replacement = gameObject2.GetComponent<UIFont>();
+			BodyReferenceFont.replacement = bodyFontObject.GetComponent<UIFont>();
 		}
 	}
 }

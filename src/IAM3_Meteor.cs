@@ -17,13 +17,13 @@ public class IAM3_Meteor : TALDEVANPoolable_Generic
 
 	public override void OnPoolGet()
 	{
-		float num = Random.Range(minimumSpeed, maximumSpeed);
-		Vector3 vector = travelVector;
-		vector.x += Random.Range(-0.1f, 0.1f);
-		vector *= num;
+		float speed = Random.Range(minimumSpeed, maximumSpeed);
+		Vector3 force = travelVector;
+		force.x += Random.Range(-0.1f, 0.1f);
+		force *= speed;
 		rb = GetComponent<Rigidbody>();
 		rb.velocity = new Vector3(0f, 0f, 0f);
-		rb.AddForce(vector);
+		rb.AddForce(force);
 		m_isOutOfPool = true;
 		m_repoolTime = Time.time + 4f;
 	}
@@ -37,7 +37,7 @@ public class IAM3_Meteor : TALDEVANPoolable_Generic
 	{
 		if (m_isOutOfPool && Time.time > m_repoolTime)
 		{
-			SVGlobals.GetManager<TALDEVANPoolableManager>().Repool(base.gameObject);
+			SVGlobals.GetManager<TALDEVANPoolableManager>().Repool(gameObject);
 		}
 	}
 }

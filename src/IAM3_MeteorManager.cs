@@ -39,12 +39,11 @@ public class IAM3_MeteorManager : MonoBehaviour
 
 	private void SpawnMeteor()
 	{
-		GameObject gameObject = SVGlobals.GetManager<TALDEVANPoolableManager>().Get(meteors[Random.Range(0, meteors.Count)]);
-		IAM3_Meteor component = gameObject.GetComponent<IAM3_Meteor>();
-		component.travelVector = travelVector;
+		GameObject meteor = SVGlobals.GetManager<TALDEVANPoolableManager>().Get(meteors[Random.Range(0, meteors.Count)]);
+		meteor.GetComponent<IAM3_Meteor>().travelVector = travelVector;
 		int index = Random.Range(0, spawnPoints.Count);
-		gameObject.transform.SetParent(base.transform);
-		gameObject.transform.position = spawnPoints[index].transform.position;
+		meteor.transform.SetParent(transform);
+		meteor.transform.position = spawnPoints[index].transform.position;
 		Invoke("SpawnMeteor", Random.Range(minimumSpawnTime, maximumSpawnTime));
 	}
 }

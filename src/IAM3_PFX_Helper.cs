@@ -6,26 +6,26 @@ public class IAM3_PFX_Helper : MonoBehaviour
 
 	private void PlayOneShotPFX_Helper(AnimationEvent eventInfo)
 	{
-		if (base.gameObject.name == eventInfo.stringParameter)
+		if (gameObject.name == eventInfo.stringParameter)
 		{
-			TALDEVAN_fx.OneShot(eventInfo.objectReferenceParameter as GameObject, base.transform.position, base.transform.rotation.eulerAngles);
+			TALDEVAN_fx.OneShot(eventInfo.objectReferenceParameter as GameObject, transform.position, transform.rotation.eulerAngles);
 		}
 	}
 
 	private void PlayOneShotPFX_HelperParent(AnimationEvent eventInfo)
 	{
-		if (base.gameObject.name == eventInfo.stringParameter)
+		if (gameObject.name == eventInfo.stringParameter)
 		{
-			TALDEVAN_fx.OneShotParent(base.gameObject.transform, eventInfo.objectReferenceParameter as GameObject, base.transform.position, base.transform.rotation.eulerAngles);
+			TALDEVAN_fx.OneShotParent(transform, eventInfo.objectReferenceParameter as GameObject, transform.position, transform.rotation.eulerAngles);
 		}
 	}
 
 	private void StartContinousPFX_Helper(AnimationEvent eventInfo)
 	{
-		if (base.gameObject.name == eventInfo.stringParameter)
+		if (gameObject.name == eventInfo.stringParameter)
 		{
 			continousPFX = Object.Instantiate(eventInfo.objectReferenceParameter as GameObject);
-			continousPFX.transform.parent = base.transform;
+			continousPFX.transform.parent = transform;
 			continousPFX.transform.localPosition = Vector3.zero;
 			continousPFX.transform.rotation = Quaternion.identity;
 		}
@@ -33,7 +33,7 @@ public class IAM3_PFX_Helper : MonoBehaviour
 
 	private void StopContinousPFX_Helper(AnimationEvent eventInfo)
 	{
-		if (base.gameObject.name == eventInfo.stringParameter)
+		if (gameObject.name == eventInfo.stringParameter)
 		{
 			Object.Destroy(continousPFX);
 		}

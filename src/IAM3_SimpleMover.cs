@@ -15,7 +15,7 @@ public class IAM3_SimpleMover : MonoBehaviour
 	{
 		if (isRunning)
 		{
-			base.transform.position += base.transform.forward * Time.deltaTime * speed;
+			transform.position += transform.forward * Time.deltaTime * speed;
 		}
 	}
 

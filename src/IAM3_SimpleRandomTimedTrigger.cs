@@ -38,28 +38,27 @@ public class IAM3_SimpleRandomTimeTrigger : MonoBehaviour
 
 	private void ChooseTrigger(int triggerTypeIdx)
 	{
-		float num = 0f;
+		float totalWeight = 0f;
 		for (int i = 0; i < m_triggerCategory[triggerTypeIdx].m_triggers.Length; i++)
 		{
-			AnimTimeTrigger animTimeTrigger = m_triggerCategory[triggerTypeIdx].m_triggers[i];
-			num += animTimeTrigger.m_propWeight;
+			totalWeight += m_triggerCategory[triggerTypeIdx].m_triggers[i].m_propWeight;
 		}
-		float num2 = Random.Range(0f, num);
-		float num3 = 0f;
-		AnimTimeTrigger animTimeTrigger2 = null;
+		float pick = Random.Range(0f, totalWeight);
+		float weightBefore = 0f;
+		AnimTimeTrigger chosen = null;
 		for (int j = 0; j < m_triggerCategory[triggerTypeIdx].m_triggers.Length; j++)
 		{
-			AnimTimeTrigger animTimeTrigger3 = m_triggerCategory[triggerTypeIdx].m_triggers[j];
-			if (num2 >= num3 && num2 < num3 + animTimeTrigger3.m_propWeight)
+			AnimTimeTrigger trigger = m_triggerCategory[triggerTypeIdx].m_triggers[j];
+			if (pick >= weightBefore && pick < weightBefore + trigger.m_propWeight)
 			{
-				animTimeTrigger2 = animTimeTrigger3;
+				chosen = trigger;
 				break;
 			}
-			num3 += animTimeTrigger3.m_propWeight;
+			weightBefore += trigger.m_propWeight;
 		}
-		if (animTimeTrigger2 != null)
+		if (chosen != null)
 		{
-			QueueTrigger(animTimeTrigger2);
+			QueueTrigger(chosen);
 		}
 	}
 

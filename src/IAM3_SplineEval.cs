@@ -12,11 +12,11 @@ public class IAM3_SplineEval : TALDEVANSplineEval
 	{
 		if (m_splinePrefab != null)
 		{
-			base.SplineGameObject = Object.Instantiate(m_splinePrefab);
+			SplineGameObject = Object.Instantiate(m_splinePrefab);
 		}
 		else if (!string.IsNullOrEmpty(m_splineTagName))
 		{
-			base.SplineGameObject = GameObject.FindGameObjectWithTag(m_splineTagName);
+			SplineGameObject = GameObject.FindGameObjectWithTag(m_splineTagName);
 		}
 		base.Start();
 	}

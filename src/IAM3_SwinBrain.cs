@@ -22,8 +22,8 @@ public class IAM3_SwinBrain : MonoBehaviour
 
 	private void Update()
 	{
-		float num = Vector3.Angle(m_prevForward, m_trans.forward) * Mathf.Sign(Vector3.Dot(m_trans.forward, m_prevRight));
-		float value = (num + m_maxTurnAngle) / (2f * m_maxTurnAngle);
+		float turnAngle = Vector3.Angle(m_prevForward, m_trans.forward) * Mathf.Sign(Vector3.Dot(m_trans.forward, m_prevRight));
+		float value = (turnAngle + m_maxTurnAngle) / (2f * m_maxTurnAngle);
 		m_anim.SetFloat("SwimDirection", value);
 		m_prevForward = m_trans.forward;
 		m_prevRight = m_trans.right;
