@@ -405,12 +405,12 @@ public class IAM3_SoundScript : MonoBehaviour
 		}
 		
 		//clean up finished audio sources
-		Component[] srcs = this.GetComponents<AudioSource>();
+		AudioSource[] srcs = this.GetComponents<AudioSource>();
 		// Any AudioSource on this object that has stopped playing is removed. The loop runs
 		// backwards over a snapshot of the components.
 		for(int i = srcs.Length - 1; i >= 0; --i)
 		{
-			if(!((AudioSource)srcs[i]).isPlaying)
+			if(!srcs[i].isPlaying)
 			{
 				TALDEVANGameObject.Exterminate(srcs[i], 0.0f);
 			}
@@ -456,11 +456,10 @@ public class IAM3_SoundScript : MonoBehaviour
 			{	
 				for(int i = maxVal; i >= 1; --i)
 				{	
-					string testStr = maxSoundId.Substring(0, maxSoundId.Length - numLen) + i.ToString("D" + numLen);
-					ProtoSound snd = SVSoundManager.instance.IAM3_GetSoundData(testStr);
-					if (snd != null)
+					string variantId = maxSoundId.Substring(0, maxSoundId.Length - numLen) + i.ToString("D" + numLen);
+					if (SVSoundManager.instance.IAM3_GetSoundData(variantId) != null)
 					{
-						return testStr;
+						return variantId;
 					}
 				}
 			}
@@ -642,7 +641,7 @@ public class IAM3_SoundScript : MonoBehaviour
 				m_audioRepeatMap[soundId].m_slot = ase != null ? ase.m_slot : -1;
 			}
 			// A counter of -1 plays without limit and stays -1; 0 blocks further plays; a positive
-			// count is decremented after each play. With the defaults set at 596-600, the first
+			// count is decremented after each play. With the defaults set below, the first
 			// call plays and leaves 1, the second plays and leaves 0, and later calls are silent
 			// until Update restores the count to 2.
 			m_audioRepeatMap[soundId].m_repeatCount = m_audioRepeatMap[soundId].m_repeatCount <= 0 ? m_audioRepeatMap[soundId].m_repeatCount : --m_audioRepeatMap[soundId].m_repeatCount;
@@ -798,8 +797,8 @@ public class IAM3_SoundScript : MonoBehaviour
 				// at most one variant audible at a time.
 				for(int i = 1; i <= maxVal; ++i)
 				{
-					string testStr = maxSoundId.Substring(0, maxSoundId.Length - numLen) + i.ToString("D" + numLen);
-					if(SVSoundManager.instance.IAM3_IsSoundIdPlaying(testStr))
+					string variantId = maxSoundId.Substring(0, maxSoundId.Length - numLen) + i.ToString("D" + numLen);
+					if(SVSoundManager.instance.IAM3_IsSoundIdPlaying(variantId))
 					{
 						return string.Empty;
 					}
@@ -997,8 +996,8 @@ public class IAM3_SoundScript : MonoBehaviour
 		{
 			if(m_audioRepeatMap[maxSoundId].m_repeatCount > 0 || m_audioRepeatMap[maxSoundId].m_repeatCount == -1)
 			{
-				// This branch calls the non-3D PlayRandomRangeSFX, while the first-call branch at
-				// 935 calls PlayRandomRangeSFX3D.
+				// This branch calls the non-3D PlayRandomRangeSFX, while the first-call branch
+				// below calls PlayRandomRangeSFX3D.
 				ase = PlayRandomRangeSFX(maxSoundId);
 				m_audioRepeatMap[maxSoundId].m_slot = ase != null ? ase.m_slot : -1;
 				m_audioRepeatMap[maxSoundId].m_soundId = ase != null ? ase.m_soundId : null;
@@ -1094,10 +1093,10 @@ public class IAM3_SoundScript : MonoBehaviour
 					}
 					for(int i = 1; i <= maxVal; ++i)
 					{
-						string testStr = maxSoundId.Substring(0, maxSoundId.Length - numLen) + i.ToString("D" + numLen);
+						string variantId = maxSoundId.Substring(0, maxSoundId.Length - numLen) + i.ToString("D" + numLen);
 						for(int j = m_mySounds.Count - 1; j >= 0; --j)
 						{
-							if(m_mySounds[j].m_soundId == testStr)
+							if(m_mySounds[j].m_soundId == variantId)
 							{
 								if(SVSoundManager.instance != null)
 								{

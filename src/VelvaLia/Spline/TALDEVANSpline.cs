@@ -2161,14 +2161,14 @@ namespace VelvaLia.Spline
                     float total = 0.0f;
                     for( int i = 1; i < 4; ++i )
                     {
-                        float[] dt = { pts[i].transform.position.x - pts[i-1].transform.position.x,
-                                       pts[i].transform.position.y - pts[i-1].transform.position.y,
-                                       pts[i].transform.position.z - pts[i-1].transform.position.z };
+                        float[] delta = { pts[i].transform.position.x - pts[i-1].transform.position.x,
+                                          pts[i].transform.position.y - pts[i-1].transform.position.y,
+                                          pts[i].transform.position.z - pts[i-1].transform.position.z };
                             
                         if( m_parameterization == SplineParameterization.Centripetal )
-                            total += Mathf.Pow((float)(dt[0] * dt[0] + dt[1] * dt[1] + dt[2] * dt[2]), 0.25f);
+                            total += Mathf.Pow(delta[0] * delta[0] + delta[1] * delta[1] + delta[2] * delta[2], 0.25f);
                         else
-                            total += Mathf.Pow((float)(dt[0] * dt[0] + dt[1] * dt[1] + dt[2] * dt[2]), 0.5f);
+                            total += Mathf.Pow(delta[0] * delta[0] + delta[1] * delta[1] + delta[2] * delta[2], 0.5f);
             
                         tValues[i] = total;
                     }
