@@ -4,7 +4,7 @@ using UnityEngine;
 using VelvaLia.Extentions;
 using Xunit;
 
-// J17: piranha dragger; J19: shovel boost; J21: row clear; J24: sloth splitter.
+// The board boosts: the piranha dragger, the shovel boost, the row clear and the sloth splitter.
 public class BoardBoostTests : SceneTest
 {
     private readonly Rack m_rack;

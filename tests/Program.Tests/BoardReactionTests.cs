@@ -2,7 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J2: spit-wad. J11: breaking ice. J12: coax baby T-Rex. J13: Manny. J20: Scrat bomb. J22: Sid snowball, snowfall.
+// Reactions to the board: the spit-wad, breaking ice, coaxing the baby T-Rex, Manny, the Scrat
+// bomb, and Sid's snowball and snowfall.
 public class BoardReactionTests : SceneTest
 {
     [Fact]

@@ -4,7 +4,6 @@ using VelvaLia.Signals.Impl;
 using VelvaLia.Util.Impl;
 using Xunit;
 
-// J35: bullet time.
 public class BulletTimeTests : SceneTest
 {
     // The game's part: TALDEVANBulletTime.Update once a frame.

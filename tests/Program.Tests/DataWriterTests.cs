@@ -6,7 +6,7 @@ using UnityEngine;
 using VelvaLia.Util.Impl;
 using Xunit;
 
-// J36: data writer, tolerant serializable.
+// The data writer and the tolerant serializable.
 public class DataWriterTests : SceneTest
 {
     [Serializable]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J8: lightning flash and sparks; J15: PFX helper.
+// The lightning flash and sparks, and the PFX helper.
 public class EffectTests : SceneTest
 {
     private static GameObject Effect(string name, float duration)

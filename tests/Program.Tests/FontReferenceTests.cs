@@ -2,7 +2,7 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-// J6: fonts by locale.
+// Fonts by locale.
 public class FontReferenceTests : SceneTest
 {
     [Fact]

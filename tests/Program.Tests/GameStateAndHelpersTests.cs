@@ -6,7 +6,7 @@ using VelvaLia.State.Impl;
 using VelvaLia.Util.Impl;
 using Xunit;
 
-// J39: game state, coroutines, curve container, object helpers.
+// The game state, coroutines, the curve container and the object helpers.
 public class GameStateAndHelpersTests : SceneTest
 {
     class Playing : TALDEVANGameState

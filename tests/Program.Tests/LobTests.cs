@@ -3,7 +3,7 @@ using UnityEngine;
 using VelvaLia.Spline;
 using Xunit;
 
-// J9: lob. J10: receive target.
+// The lob and the receive target.
 public class LobTests : SceneTest
 {
     // Hears the sound a receiver asks for.

@@ -4,7 +4,6 @@ using UnityEngine;
 using VelvaLia.Log;
 using Xunit;
 
-// J37: log.
 public class LogTests : SceneTest
 {
     [Fact]

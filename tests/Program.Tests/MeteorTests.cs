@@ -2,7 +2,6 @@ using UnityEngine;
 using VelvaLia.Util.Impl;
 using Xunit;
 
-// J14: meteors.
 public class MeteorTests : SceneTest
 {
     [Fact]

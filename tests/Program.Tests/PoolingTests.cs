@@ -5,7 +5,7 @@ using VelvaLia.Util.API;
 using VelvaLia.Util.Impl;
 using Xunit;
 
-// J33: pooling. J34: prefab factories.
+// Pooling and the prefab factories.
 public class PoolingTests : SceneTest
 {
     public class Blueprint : MonoBehaviour, IESPBlueprint

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J18: random rotator.
 public class RandomRotatorTests : SceneTest
 {
     [Fact]

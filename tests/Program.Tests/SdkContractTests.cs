@@ -3,7 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Xunit;
 
-// J40: SDK contracts.
+// The SDK contracts.
 public class SdkContractTests
 {
     [Fact]

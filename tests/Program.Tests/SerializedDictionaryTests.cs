@@ -4,7 +4,6 @@ using UnityEngine;
 using VelvaLia.Extentions;
 using Xunit;
 
-// J38: serialized dictionaries.
 public class SerializedDictionaryTests : SceneTest
 {
     [Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J30: shadow distance and UV scroll.
+// The shadow distance and the UV scroll.
 public class ShadowAndScrollTests : SceneTest
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// J1: signal hub.
+// The signal hub.
 public class SignalHubTests : SceneTest
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine;
 using VelvaLia.Spline;
 using Xunit;
 
-// J25: sound script. J7: win dialog. J10: receive target (sound side). J28: title.
+// The sound script, the win dialog, the receive target's sound and the title.
 public class SoundTests : SceneTest
 {
     private const string kDrag = "IAM3_SFX_Piranha_Drag_Start";

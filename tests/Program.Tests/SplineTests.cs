@@ -4,8 +4,8 @@ using UnityEngine;
 using VelvaLia.Spline;
 using Xunit;
 
-// J31: spline editing. J32: spline evaluation. J26: spline follower. J29: vignette prefab loader.
-// J3: melon drop. J16: piranha jump. J22: Sid swim.
+// Spline editing and evaluation, the spline follower and the vignette prefab loader; the melon
+// drop, the piranha jump and Sid's swim.
 public class SplineTests : SceneTest
 {
     // Receives what splines and evaluators send by name.

@@ -3,7 +3,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J4: egg drop. J5: whack-a-mole. J8: lightning. J23: simple mover, random timed trigger. J27: swim direction.
+// The egg drop, whack-a-mole, lightning, the simple mover, the random timed trigger and the swim
+// direction.
 public class VignetteMotionTests : SceneTest
 {
     [Fact]
