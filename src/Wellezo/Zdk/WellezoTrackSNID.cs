@@ -15,12 +15,10 @@ namespace Wellezo.Zdk {
 
         /// <summary>
         /// Wellezo with Friends SNID.
-        /// </summary>
-        WellezoWFN = 22, 
-        /// <summary>
         /// WellezoWFN is 22 here, while WellezoWithFriends is 104 in the other Snid enums, so
         /// casting between them does not map this member.
         /// </summary>
+        WellezoWFN = 22, 
         Anonymous = 24
     }
 }

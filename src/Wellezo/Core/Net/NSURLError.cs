@@ -1,5 +1,9 @@
 namespace Wellezo.Core.Net
 {
+    /// <summary>
+    /// Values match Foundation's NSURLErrorDomain codes and must keep these exact numbers to
+    /// map native errors by cast. Every code is negative.
+    /// </summary>
     public enum NSURLError
     {
         // Codes taken from https://developer.apple.com/library/ios/documentation/Cocoa/Reference/Foundation/Miscellaneous/Foundation_Constants/Reference/reference.html
@@ -56,10 +60,6 @@ namespace Wellezo.Core.Net
         //@constant NSURLErrorDownloadDecodingFailedToComplete A downloaded resource was encoded such that it cannot be completely decoded. For example, a deflate stream may fail to inflate until well after all the data has been downloaded.
 
         NSURLErrorUnknown = -1,
-        /// <summary>
-        /// Values match Foundation's NSURLErrorDomain codes and must keep these exact numbers to
-        /// map native errors by cast. Every code is negative.
-        /// </summary>
         NSURLErrorCancelled = -999,
         /// <summary>
         /// From -1000 to -1014 are request and connection failures. The numbers are contiguous in
@@ -111,9 +111,6 @@ namespace Wellezo.Core.Net
         NSURLErrorCannotRemoveFile = -3004,
         NSURLErrorCannotMoveFile = -3005,
         NSURLErrorDownloadDecodingFailedMidStream = -3006,
-        /// <summary>
-        /// A trailing comma is allowed, so adding a code needs no edit here.
-        /// </summary>
         NSURLErrorDownloadDecodingFailedToComplete = -3007,
     }
 }

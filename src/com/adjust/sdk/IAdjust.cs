@@ -9,8 +9,7 @@ namespace com.adjust.sdk
         /// <summary>
         /// Determines whether this instance is enabled.
         /// </summary>
-        /// <returns>true</returns>
-        /// <c>false</c>
+        /// <returns><c>true</c> if enabled; otherwise <c>false</c>.</returns>
         bool isEnabled();
 
         /// <summary>
